@@ -16,14 +16,13 @@ public static class Example
 		for (string line; (line = Console.ReadLine()) != null;)
 		{
 			var f = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			var axes = new float[3];
-			if (f.Length != 4 || !int.TryParse(f[0], out var frames)
-				|| !f.Skip(1).Select((s, i) => float.TryParse(s, out axes[i])).All(ok => ok))
+			var v = new float[4];
+			if (f.Length != 4 || !f.Select((s, i) => float.TryParse(s, out v[i])).All(ok => ok))
 			{
 				Console.WriteLine("expected: frames Horizontal Fire1 Cancel, e.g. 50 1 0 0");
 				continue;
 			}
-			Play(frames, axes[0], axes[1], axes[2]);
+			Play((int)v[0], v[1], v[2], v[3]);
 			Console.WriteLine(string.Join(" | ", Engine.scene.Select(Show).Where(s => s != null)));
 		}
 	}
@@ -72,8 +71,8 @@ public static class Example
 
 	static string Show(GameObject g)
 	{
-		if (g.GetComponent<Text>() is Text t) return t.text;
-		if (g.GetComponent<SpriteRenderer>() is SpriteRenderer s) return s.enabled ? g.name : null;
+		if (g.GetComponent<Text>() is { } t) return t.text;
+		if (g.GetComponent<SpriteRenderer>() is { } s) return s.enabled ? g.name : null;
 		var p = g.transform.position;
 		return g.GetComponent<Camera>() == null ? $"{g.name} ({p.x:0.00}, {p.y:0.00})" : null;
 	}

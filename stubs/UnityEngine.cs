@@ -11,7 +11,7 @@ namespace UnityEngine
 	public struct Vector3
 	{
 		public float x, y, z;
-		public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+		public Vector3(float x, float y, float z) => (this.x, this.y, this.z) = (x, y, z);
 	}
 
 	// Degrees about z, the only turn the scripts make.
@@ -134,7 +134,8 @@ namespace UnityEngine
 			var colliders = scene.SelectMany(g => g.components.OfType<Collider>()).ToList();
 			foreach (var a in colliders)
 				foreach (var b in colliders)
-					if (a != b && Overlap(a.transform, b.transform) && touching.Add((a, b)) && !was.Contains((a, b)))
+					if (a != b && Overlap(a.transform, b.transform) && touching.Add((a, b)) && !was.Contains((a, b))
+						&& !dead.Contains(a.gameObject) && !dead.Contains(b.gameObject))
 						foreach (var m in a.gameObject.components.OfType<MonoBehaviour>()) Call(m, "OnTriggerEnter", b);
 			scene.RemoveAll(dead.Contains);
 			dead.Clear();

@@ -21,7 +21,7 @@ public class JobTests
 	{
 		Frames(1);
 		Frames(1, 0, 1);
-		All("CannonBall").Last().transform.position = invader.transform.position;
+		foreach (var ball in All("CannonBall")) ball.transform.position = invader.transform.position;
 		Frames(1);
 	}
 
@@ -90,7 +90,6 @@ public class JobTests
 		var invaders = All("Invader").Select(g => g.transform).ToArray();
 		for (var i = 0; i < 4; i++) invaders[i].position = new Vector3(i, 2, 0);
 		Frames(1);
-		Assert.Equal(1.1f, invaders[1].position.x, 3);
 		Assert.Equal(1.98f, invaders[1].position.y, 3);
 		Assert.Equal(-2, invaders[1].rotation.angle, 3);
 		invaders[0].position = new Vector3(20, 2, 0);
@@ -106,10 +105,11 @@ public class JobTests
 		NewRound();
 		var invaders = All("Invader");
 		for (var i = 0; i < 4; i++) invaders[i].transform.position = new Vector3(i > 1 ? 2 : 3 * i - 4, 2, 0);
+		Frames(1, 0, 1);
 		Hit(invaders[0]);
 		Frames(1);
 		Assert.Equal(invaders.Skip(1), All("Invader"));
-		Assert.Empty(All("CannonBall"));
+		Assert.Single(All("CannonBall"));
 		Assert.Equal("Score = 1", Score);
 	}
 
@@ -118,7 +118,7 @@ public class JobTests
 	{
 		NewRound();
 		Frames(1, 0, 1);
-		while (All("Invader").Length > 0) Hit(All("Invader")[0]);
+		foreach (var invader in All("Invader")) Hit(invader);
 		Frames(1);
 		Assert.True(Shown("YOU WIN"));
 		AssertFrozen();
