@@ -10,7 +10,7 @@ public class CubeScript : MonoBehaviour
     void Start()
     {
         fireCB = false;
-        transform.position = new Vector3(0, GeneralScript.bottom, 0);
+        transform.position = new Vector3(0, -Camera.main.orthographicSize, 0);
     }
 
     // Update is called once per frame
