@@ -40,10 +40,10 @@ public class GeneralScript : MonoBehaviour
     	
     	Vector3 position;
     	for (int i=0; i < numInvaders; i++){
-    		float tempLeft = Random.Range(left, right);
+    		float x = Random.Range(left, right);
     		// Invaders spawn only in the upper half, between y = 0 and the top edge.
-    		float tempTop = Random.Range(0f, top);
-    		position = new Vector3(tempLeft, tempTop, 0);
+    		float y = Random.Range(0f, top);
+    		position = new Vector3(x, y, 0);
     		GameObject clone = Instantiate(invaderGO, position, transform.rotation);
     		float scale = Random.Range(0.1f, 0.5f);
     		clone.transform.localScale = new Vector3(scale, scale, scale);
